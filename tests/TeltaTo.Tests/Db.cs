@@ -36,5 +36,19 @@ namespace TeltaTo.Tests
             Exec("INSERT INTO TLET_PERIOD (PERIOD_CODE, DESCRIPTION, ISCURRENT, END_DATE) VALUES (@p0, @p1, 0, @p2)", code, "Period " + code, endDate);
             return code;
         }
+
+        /// <summary>A reporting unit of the period, under a new id.</summary>
+        public static int NewUnit(string period, string label, string segment = "SEG")
+        {
+            int id = Random.Shared.Next(1000, int.MaxValue);
+            Exec("INSERT INTO TLET_HFM (HFM_ID, PERIOD_ID, HFM_LABEL, SEGMENT, ERP) VALUES (@p0, @p1, @p2, @p3, 'SAP')", id, period, label, segment);
+            return id;
+        }
+
+        /// <summary>Links a workbook to a unit in the period.</summary>
+        public static void LinkWorkbook(int hfmId, int workbookId, string period)
+        {
+            Exec("INSERT INTO TLET_HFM_WORKBOOK (HFM_ID, WORKBOOK_ID, PERIOD_ID) VALUES (@p0, @p1, @p2)", hfmId, workbookId, period);
+        }
     }
 }

@@ -23,7 +23,7 @@ namespace TeltaTo.Models
             this.toItems[0] = Convert.ToInt32(dr["LE_ID"]);
             // A share stored as a fraction is shown as a percentage: 0.25 gives "25%". A DBNull
             // value here throws.
-            this.title = (Convert.ToDouble(dr["PERCENTAGE"]) * 100).ToString() + "%";
+            this.title = (Convert.ToDouble(dr["PERCENTAGE"]) * 100).ToString("G15") + "%";
         }
     }
 }

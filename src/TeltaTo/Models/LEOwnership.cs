@@ -65,17 +65,17 @@ namespace TeltaTo.Models
             {
                 if (dr["OWNERSHIP"] != DBNull.Value)
                 {
-                    this.ownership = (Convert.ToDouble(dr["OWNERSHIP"]) * 100).ToString()+"%";
+                    this.ownership = (Convert.ToDouble(dr["OWNERSHIP"]) * 100).ToString("G15")+"%";
                 }
             }
 
-            // This is read after OWNERSHIP, so a non-null PERCENTAGE wins. Double formatting can
-            // show long decimals, for example 0.333 gives "33.3%".
+            // This is read after OWNERSHIP, so a non-null PERCENTAGE wins. Fifteen significant digits
+            // drop the rounding noise of the product, so 0.29 gives "29%" and 0.333 gives "33.3%".
             if (dr.Table.Columns.Contains("PERCENTAGE"))
             {
                 if (dr["PERCENTAGE"] != DBNull.Value)
                 {
-                    this.ownership = (Convert.ToDouble(dr["PERCENTAGE"]) * 100).ToString() + "%";
+                    this.ownership = (Convert.ToDouble(dr["PERCENTAGE"]) * 100).ToString("G15") + "%";
                 }
             }
 
