@@ -40,7 +40,7 @@ namespace TeltaTo.Tests
         /// <summary>A reporting unit of the period, under a new id.</summary>
         public static int NewUnit(string period, string label, string segment = "SEG")
         {
-            int id = Random.Shared.Next(1000, int.MaxValue);
+            int id = Random.Shared.Next(1000, 1000000000);
             Exec("INSERT INTO TLET_HFM (HFM_ID, PERIOD_ID, HFM_LABEL, SEGMENT, ERP) VALUES (@p0, @p1, @p2, @p3, 'SAP')", id, period, label, segment);
             return id;
         }

@@ -82,8 +82,8 @@ namespace TeltaTo.Tests
             int other = Db.NewUnit(period, "UNIT-B");
             Link(id, unit, period);
             Link(id, other, period);
-            Db.Exec("INSERT INTO TLET_WORKBOOK (WORKBOOK_ID, PERIOD_ID, WORKBOOK_NUM, IS_BRANCH) VALUES (@p0, @p1, 'WB-7', 1)", unit, period);
-            Db.LinkWorkbook(unit, unit, period);
+            string workbookId = new RWorkbook(new SqlConnectionFactory(Db.Conn)).UpdateWorkbook(new Workbook { workbook_num = "WB-7", is_branch = true, period_id = period });
+            Db.LinkWorkbook(unit, int.Parse(workbookId), period);
             string attribute = Db.Unique("attr");
             repo.AddDynamicField(new DynamicField { configJSON = attribute });
 
