@@ -45,6 +45,7 @@ namespace TeltaTo.Tests
             change.city = "York";
             Assert.Equal(id.ToString(), repo.UpdateLE(change));
             change.period_id = p2;
+            change.city = "Leeds";
             Assert.Equal(id.ToString(), repo.UpdateLE(change));
 
             LegalEntity updated = repo.GetLegalEntityByID(id, p1);
@@ -52,6 +53,7 @@ namespace TeltaTo.Tests
             Assert.Equal("York", updated.city);
             Assert.Equal("03-Feb-01", updated.strincorporated_dt);
             Assert.Equal("Acme Ltd", repo.GetLegalEntityByID(id, p2).le_name);
+            Assert.Equal("Leeds", repo.GetLegalEntityByID(id, p2).city);
             Assert.Equal("", repo.UpdateLE(Entity(p1, "Nobody", int.MaxValue)));
         }
 
