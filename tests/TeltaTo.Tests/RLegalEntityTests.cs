@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using QualeVik.Models;
 using TeltaTo.Models;
@@ -184,7 +185,9 @@ namespace TeltaTo.Tests
             string period = Db.NewPeriod(new DateTime(2024, 12, 31));
             int parent = NewEntity(period, "Report Parent");
             int id = NewEntity(period, "Report Co");
-            LegalEntity change = Entity(period, "Report Co Renamed", id);
+            LegalEntity change = repo.GetLegalEntityByID(id, period);
+            change.le_name = "Report Co Renamed";
+            change.incorporated_dt = DateTime.ParseExact(change.strincorporated_dt, "dd-MMM-yy", CultureInfo.InvariantCulture);
             repo.UpdateLE(change);
             Own(id, parent, period, "40");
             Link(id, Db.NewUnit(period, "U-REP"), period);
