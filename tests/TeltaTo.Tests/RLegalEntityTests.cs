@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Globalization;
 using System.Linq;
 using QualeVik.Models;
@@ -102,6 +103,12 @@ namespace TeltaTo.Tests
             Assert.Equal(("WB-7", true), (workbook.workbook_num, workbook.branch.Value));
             Assert.Empty(le.lehfm.Single(h => h.hfm_id == other).hfmworkbook);
             Assert.Contains(attribute, le.dynamicField.configJSON);
+
+            // Owners recorded in a period the entity has no record in come back on a blank entity.
+            string later = Db.NewPeriod(new DateTime(2025, 12, 31));
+            Own(id, parent, later, "10");
+            LegalEntity blank = repo.GetLegalEntityByID(id, later);
+            Assert.Equal((0, "10%"), (blank.le_id, Assert.Single(blank.ownership).ownership));
         }
 
         [Fact]
@@ -200,6 +207,14 @@ namespace TeltaTo.Tests
             Assert.Equal(("LE_NAME", "Report Co", "Report Co Renamed", id), (rows[0].field_name, rows[0].old_value, rows[0].new_value, rows[0].key_id));
             Assert.Equal(("", "40", parent), (rows[1].old_value, rows[1].new_value, rows[1].key_id));
             Assert.Equal("U-REP", rows[2].hfm_name);
+
+            // A row without UPDATED_DT leaves the dates at their defaults.
+            DataTable partial = new DataTable();
+            partial.Columns.Add("LE_NAME");
+            partial.Rows.Add("No Date Co");
+            ChangeLog undated = new ChangeLog(partial.Rows[0]);
+            Assert.Equal(("No Date Co", null), (undated.le_name, undated.strupdated_dt));
+            Assert.Equal(("No Date Co", null), (new LegalEntity(partial.Rows[0]).le_name, new LegalEntity(partial.Rows[0]).updated_dt));
         }
     }
 }

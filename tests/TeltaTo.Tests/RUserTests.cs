@@ -93,9 +93,9 @@ namespace TeltaTo.Tests
         }
 
         [Fact]
-        public void GetUserFullName_FindsAnAccountOfThisMachine_AndThrowsForAnUnknownOne()
+        public void GetUserFullName_GivesTheFullNameOfAnAccountOfThisMachine_AndThrowsForAnUnknownOne()
         {
-            Assert.Equal("root", RUser.GetUserFullName("DOMAIN", "ROOT"));
+            Assert.Equal("Mailing List Manager", RUser.GetUserFullName("DOMAIN", "LIST"));
             Assert.Throws<COMException>(() => RUser.GetUserFullName("DOMAIN", Db.Unique("nobody")));
         }
     }

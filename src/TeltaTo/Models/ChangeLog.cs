@@ -112,15 +112,17 @@ namespace TeltaTo.Models
             {
                 updated_by = DataTypesUtilities.StringNZ(dr["UPDATED_BY"]);
             }
-            // UPDATED_DT is not checked with Contains like the other columns, so a result set
-            // without it throws. updated_dt itself is never set; only the formatted string is
-            // filled in. For example, 5 March 2021 becomes "05-Mar-21" in the current culture.
-            if (!dr.IsNull("UPDATED_DT"))
+            // For example, 5 March 2021 becomes "05-Mar-21" in the current culture.
+            if (dr.Table.Columns.Contains("UPDATED_DT"))
             {
-                DateTime dt = Convert.ToDateTime(dr["UPDATED_DT"]);
-                strupdated_dt = dt.ToString("dd-MMM-yy");
+                if (!dr.IsNull("UPDATED_DT"))
+                {
+                    DateTime dt = Convert.ToDateTime(dr["UPDATED_DT"]);
+                    updated_dt = dt;
+                    strupdated_dt = dt.ToString("dd-MMM-yy");
+                }
+                else strupdated_dt = "";
             }
-            else strupdated_dt = "";
         }
     }
 }

@@ -49,14 +49,11 @@ namespace TeltaTo.Models
 
         public LEHFM lehfm { get; set; }
 
-        /// <summary>
-        /// Only the DataRow constructor creates this list. After the parameterless constructor it
-        /// is null, and AddWorkbook would throw.
-        /// </summary>
         public List<HFMWorkbook> hfmworkbook { get; set; }
 
         public HFMUnit()
         {
+            this.hfmworkbook = new List<HFMWorkbook>();
         }
 
         /// <summary>

@@ -20,7 +20,6 @@ namespace TeltaTo.Models
         public string period_id { get; set; }
         /// <summary>
         /// This is never filled from a row, so it stays DateTime.MinValue unless it is set by hand.
-        /// The same holds for updated_dt.
         /// </summary>
         public DateTime effective_dt { get; set; }
         public string streffective_dt { get; set; }
@@ -102,6 +101,7 @@ namespace TeltaTo.Models
                 if (dr.IsNull("UPDATED_DT") == false)
                 {
                     DateTime dt_updt = Convert.ToDateTime(dr["UPDATED_DT"]);
+                    this.updated_dt = dt_updt;
                     this.strupdated_dt = dt_updt.ToString("dd-MMM-yy");
                 }
                 else

@@ -25,9 +25,6 @@ namespace TeltaTo.Models
         public string streffective_dt { get; set; }
         public string comments { get; set; }
         public string updated_by { get; set; }
-        /// <summary>
-        /// Never set from a row, so it stays DateTime.MinValue.
-        /// </summary>
         public DateTime updated_dt { get; set; }
         public string strupdated_dt { get; set; }
         public string change_type { get; set; }
@@ -35,6 +32,7 @@ namespace TeltaTo.Models
 
         public LEHFM()
         {
+            this.hfmworkbook = new List<HFMWorkbook>();
         }
 
         public LEHFM(DataRow dr)
@@ -126,6 +124,7 @@ namespace TeltaTo.Models
                 if (dr.IsNull("UPDATED_DT") == false)
                 {
                     DateTime dt_updt = Convert.ToDateTime(dr["UPDATED_DT"]);
+                    this.updated_dt = dt_updt;
                     this.strupdated_dt = dt_updt.ToString("dd-MMM-yy");
                 }
                 else
@@ -147,6 +146,7 @@ namespace TeltaTo.Models
                 if (dr.IsNull("LE_UPDATED_DT") == false)
                 {
                     DateTime dt_updt = Convert.ToDateTime(dr["LE_UPDATED_DT"]);
+                    this.updated_dt = dt_updt;
                     this.strupdated_dt = dt_updt.ToString("dd-MMM-yy");
                 }
                 else
@@ -158,8 +158,7 @@ namespace TeltaTo.Models
                 this.change_type = DataTypesUtilities.StringNZ(dr["CHANGE_TYPE"]);
             }
 
-            // Only this constructor creates the list. Calling AddWorkbook after the parameterless
-            // one throws.
+            // The list is created here as in the parameterless constructor.
             this.hfmworkbook = new List<HFMWorkbook>();
         }
 

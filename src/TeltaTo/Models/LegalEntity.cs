@@ -50,12 +50,12 @@ namespace TeltaTo.Models
         public string miscellaneous { get; set; }
         public LegalEntity()
         {
-
+            ownership = new List<LEOwnership>();
+            lehfm = new List<LEHFM>();
         }
 
         /// <summary>
-        /// Most columns are optional, and a missing one leaves the property at its default.
-        /// UPDATED_DT is the exception and must exist in every row passed here.
+        /// Each column is optional, and a missing one leaves the property at its default.
         /// </summary>
         public LegalEntity(DataRow dr)
         {
@@ -149,18 +149,20 @@ namespace TeltaTo.Models
             {
                 updated_by = DataTypesUtilities.StringNZ(dr["UPDATED_BY"]);
             }
-            // This is the only date read without a Columns.Contains check, so a row lacking
-            // UPDATED_DT throws here. It is also the only date copied into its DateTime? property
-            // as well as the display string.
-            if (!dr.IsNull("UPDATED_DT"))
+            // This is the only date copied into its DateTime? property as well as the display
+            // string.
+            if (dr.Table.Columns.Contains("UPDATED_DT"))
             {
-                DateTime dateup = Convert.ToDateTime(dr["UPDATED_DT"]);
-                updated_dt = dateup;
-                strupdated_dt = dateup.ToString("dd-MMM-yy");
-            }
-            else
-            {
-                strupdated_dt = "";
+                if (!dr.IsNull("UPDATED_DT"))
+                {
+                    DateTime dateup = Convert.ToDateTime(dr["UPDATED_DT"]);
+                    updated_dt = dateup;
+                    strupdated_dt = dateup.ToString("dd-MMM-yy");
+                }
+                else
+                {
+                    strupdated_dt = "";
+                }
             }
 
             // The remaining dates fill only their string forms; acquisition_dt and the other
@@ -239,9 +241,7 @@ namespace TeltaTo.Models
             {
                 displayHierarchy = DataTypesUtilities.BoolNZ(dr["DISPLAY_HIERARCHY"], false);
             }
-            // The lists are always created here, but only by this constructor; an instance made
-            // with the parameterless constructor has null lists, and AddOwnership or AddLeHfm
-            // would throw on it.
+            // The lists are created here as in the parameterless constructor.
             ownership = new List<LEOwnership>();
             lehfm = new List<LEHFM>();
             if (dr.Table.Columns.Contains("miscellaneous"))

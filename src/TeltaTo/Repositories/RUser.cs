@@ -87,9 +87,10 @@ namespace TeltaTo.Repositories
 
         public static string GetUserFullName(string domain, string userName)
         {
-            DirectoryEntry de = new DirectoryEntry("WinNT://" + domain + "/" + userName + ",User");
-
-            return de.Name;
+            using (DirectoryEntry de = new DirectoryEntry("WinNT://" + domain + "/" + userName + ",User"))
+            {
+                return de.Properties["FullName"].Value.ToString();
+            }
         }
 
         public List<LUser> GetAllUserList()
