@@ -40,7 +40,7 @@ namespace QualeVik.Models
             if (dr.Table.Columns.Contains("PHONE")) { try { this.PHONE = dr["PHONE"].StringNZ(); } catch (Exception ex) { this.PHONE = dr["PHONE"].StringNZ(); } }
             // A null LASTLOGIN leaves LASTLOGIN null but sets strLAST_LOGIN to empty; a value
             // renders like 05-Mar-24 in the current culture's month names.
-            if (dr.Table.Columns.Contains("LASTLOGIN")) { if (!dr.IsNull("LASTLOGIN")) { DateTime a = Convert.ToDateTime(dr["LASTLOGIN"]); this.LASTLOGIN = a; this.strLAST_LOGIN = a.ToString("dd-MMM-yy"); } else { this.strLAST_LOGIN = ""; } }
+            if (dr.Table.Columns.Contains("LASTLOGIN")) { if (!dr.IsNull("LASTLOGIN")) { DateTime login = Convert.ToDateTime(dr["LASTLOGIN"]); this.LASTLOGIN = login; this.strLAST_LOGIN = login.ToString("dd-MMM-yy"); } else { this.strLAST_LOGIN = ""; } }
             if (dr.Table.Columns.Contains("ISACTIVE")) { try { this.ISACTIVE = dr["ISACTIVE"].BoolNZ(); } catch (Exception ex) { this.ISACTIVE = dr["ISACTIVE"].BoolNZ(); } }
             if (dr.Table.Columns.Contains("ISLOCKED")) { try { this.ISLOCKED = dr["ISLOCKED"].BoolNZ(); } catch (Exception ex) { this.ISLOCKED = dr["ISLOCKED"].BoolNZ(); } }
             // RETRYATTEMPTS gets IntNZ's result when the column exists and stays null only when
@@ -49,7 +49,7 @@ namespace QualeVik.Models
             if (dr.Table.Columns.Contains("ADDEDBY")) { try { this.ADDEDBY = dr["ADDEDBY"].StringNZ(); } catch (Exception ex) { this.ADDEDBY = dr["ADDEDBY"].StringNZ(); } }
             // ADDEDON is non-nullable, so a null or missing column keeps DateTime.MinValue; only
             // strAddedOn shows whether a date was read.
-            if (dr.Table.Columns.Contains("ADDEDON")) { if (!dr.IsNull("ADDEDON")) { DateTime a = Convert.ToDateTime(dr["ADDEDON"]); this.ADDEDON = a; this.strAddedOn = a.ToString("dd-MMM-yy"); } else { this.strAddedOn = ""; } }
+            if (dr.Table.Columns.Contains("ADDEDON")) { if (!dr.IsNull("ADDEDON")) { DateTime added = Convert.ToDateTime(dr["ADDEDON"]); this.ADDEDON = added; this.strAddedOn = added.ToString("dd-MMM-yy"); } else { this.strAddedOn = ""; } }
             if (dr.Table.Columns.Contains("ROLE_ID")) { try { this.ROLE_ID = dr["ROLE_ID"].StringNZ(); } catch (Exception ex) { this.ROLE_ID = dr["ROLE_ID"].StringNZ(); } }
             if (dr.Table.Columns.Contains("USER_ID")) { try { this.USER_ID = dr["USER_ID"].StringNZ(); } catch (Exception ex) { this.USER_ID = dr["USER_ID"].StringNZ(); } }           
             if (dr.Table.Columns.Contains("MSG")) { try { this.MSG = dr["MSG"].StringNZ(); } catch (Exception ex) { this.MSG = dr["MSG"].StringNZ(); } }

@@ -95,10 +95,10 @@ namespace TeltaTo.Models
                 // stays null.
                 if (!dr.IsNull("UPDATED_DT"))
                 {
-                    DateTime utiliation_details = Convert.ToDateTime(dr["UPDATED_DT"]);
+                    DateTime updateDate = Convert.ToDateTime(dr["UPDATED_DT"]);
                     // "dd-MMM-yy" gives short text such as "05-Mar-24"; the month abbreviation
                     // follows the current thread culture.
-                    strupdated_dt = utiliation_details.ToString("dd-MMM-yy");
+                    strupdated_dt = updateDate.ToString("dd-MMM-yy");
                 }
                 else
                 {

@@ -215,7 +215,7 @@ namespace TeltaTo.Repositories
             RLegalEntity rle = new RLegalEntity(dbUse);
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
-            string A = string.Empty;
+            string userId = string.Empty;
 
             if (UserID != null)
                 Parameters.Add(new SqlParameter("@USER_ID", UserID));
@@ -232,10 +232,10 @@ namespace TeltaTo.Repositories
             else
             {
                 if(ds.Tables[0].Rows.Count>0)
-                    A= ds.Tables[0].Rows[0]["USER_ID"].ToString();
+                    userId= ds.Tables[0].Rows[0]["USER_ID"].ToString();
             }
 
-            return A;
+            return userId;
         }
     }
 }
