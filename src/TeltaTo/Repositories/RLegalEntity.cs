@@ -30,7 +30,6 @@ namespace TeltaTo.Repositories
             #region Local Variables
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             DataSet ds = null;
             List<LegalEntity> LEList = new List<LegalEntity>();
@@ -63,12 +62,9 @@ namespace TeltaTo.Repositories
         {
             #region Local Variables
             LegalEntity LE = new LegalEntity();
-            LEOwnership leo = new LEOwnership();
             LEHFM le_hfm = new LEHFM();
-            Workbook wb = new Workbook();
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             DataSet ds = null;
             DynamicField dynamicFields;
@@ -125,7 +121,6 @@ namespace TeltaTo.Repositories
             DynamicField response = null;
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             DataSet ds = null;
             #endregion
@@ -154,7 +149,6 @@ namespace TeltaTo.Repositories
             #region Local Variables
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             #endregion
 
@@ -168,7 +162,6 @@ namespace TeltaTo.Repositories
             #region Local Variables
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             string leId = string.Empty;
 
@@ -229,7 +222,6 @@ namespace TeltaTo.Repositories
             #region Local Variables
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             #endregion
             InputParams.Add(new SqlParameter("@FIELD_NAME", dynamicField.configJSON));
@@ -246,7 +238,6 @@ namespace TeltaTo.Repositories
             #region Local Variables
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             #endregion
 
@@ -285,7 +276,6 @@ namespace TeltaTo.Repositories
             #region Local Variables
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             #endregion
 
@@ -305,7 +295,6 @@ namespace TeltaTo.Repositories
             #region Local Variables
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             #endregion
 
@@ -326,7 +315,6 @@ namespace TeltaTo.Repositories
             #region Local Variables
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             #endregion
 
@@ -346,12 +334,8 @@ namespace TeltaTo.Repositories
         {
             #region Local Variables
             Timeline timeline = new Timeline();
-            LegalEntity le = new LegalEntity();
-            LEOwnership leo = new LEOwnership();
-            LEHFM le_hfm = new LEHFM();
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             DataSet ds = null;
             #endregion
@@ -401,11 +385,8 @@ namespace TeltaTo.Repositories
         {
             #region Local Variables
             Report report = new Report();
-            LegalEntity le = new LegalEntity();
-            ChangeLog chg = new ChangeLog();
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RLegalEntity repo = new RLegalEntity(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             DataSet ds = null;
             #endregion

@@ -25,8 +25,6 @@ namespace TeltaTo.Repositories
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
 
-            RLookups rLookups = new RLookups(dbUse);
-
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
 
@@ -58,20 +56,10 @@ namespace TeltaTo.Repositories
         public DashboardLookup GetAdvancedFilter()
         {
             DashboardLookup results = new DashboardLookup();
-            LEStatus lEStatus = new LEStatus();
-            LEType lEType = new LEType();
-            GAAPType gAAPType = new GAAPType();
-            Jurisdiction jurisdiction = new Jurisdiction();
-            Segment segment = new Segment();
-            LookupHFM lookupHFM = new LookupHFM();
-            LookupWorkbook lookupWorkbook = new LookupWorkbook();
-
 
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-
-            RLookups rLookups = new RLookups(dbUse);
 
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
@@ -129,20 +117,10 @@ namespace TeltaTo.Repositories
         public LELookup GetLELookups(int LE_ID, string PERIOD_ID)
         {
             LELookup results = new LELookup();
-            LEStatus lEStatus = new LEStatus();
-            LEType lEType = new LEType();
-            GAAPType gAAPType = new GAAPType();
-            Jurisdiction jurisdiction = new Jurisdiction();
-            Region region = new Region();
-            User user = new User();
-            LookupLE lookupLE = new LookupLE();
-            LookupHFM lookupHFM = new LookupHFM();
 
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-
-            RLookups rLookups = new RLookups(dbUse);
 
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
@@ -208,17 +186,10 @@ namespace TeltaTo.Repositories
         public HFMLookup GetHFMLookups(int HFM_ID, string PERIOD_ID)
         {
             HFMLookup results = new HFMLookup();
-            Jurisdiction jurisdiction = new Jurisdiction();
-            Segment segment = new Segment();
-            User user = new User();
-            Region region = new Region();
-            LookupWorkbook lookupWorkbook = new LookupWorkbook();
 
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-
-            RLookups rLookups = new RLookups(dbUse);
 
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
@@ -266,14 +237,10 @@ namespace TeltaTo.Repositories
         public WorkbookLookup GetWorkbookLookups()
         {
             WorkbookLookup results = new WorkbookLookup();
-            Jurisdiction jurisdiction = new Jurisdiction();
-            
 
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-
-            RLookups rLookups = new RLookups(dbUse);
 
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
@@ -299,8 +266,6 @@ namespace TeltaTo.Repositories
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-
-            RLookups rLookups = new RLookups(dbUse);
 
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
@@ -338,8 +303,6 @@ namespace TeltaTo.Repositories
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-
-            RLookups rLookups = new RLookups(dbUse);
 
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();

@@ -21,7 +21,6 @@ namespace TeltaTo.Repositories
             List<MappingDashboard> dashboard = new List<MappingDashboard>();
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-            RMappingDashboard rlExportExcel = new RMappingDashboard(dbUse);
 
             List<SqlParameter> Parameters = new List<SqlParameter>();
             Parameters.Add(new SqlParameter("@PERIOD_ID", periodId));

@@ -26,8 +26,6 @@ namespace TeltaTo.Repositories
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
 
-            RUser rUser = new RUser(dbUse);
-
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
             Parameters.Add(new SqlParameter("@USERNAME", username));
@@ -54,8 +52,6 @@ namespace TeltaTo.Repositories
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-
-            RUser rUser = new RUser(dbUse);
 
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
@@ -99,7 +95,6 @@ namespace TeltaTo.Repositories
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-            RUser rUser = new RUser(dbUse);
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
             DataSet ds = null;
@@ -127,8 +122,6 @@ namespace TeltaTo.Repositories
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
 
-            RUser rUser = new RUser(dbUse);
-
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
             Parameters.Add(new SqlParameter("@USERNAME", username));
@@ -155,7 +148,6 @@ namespace TeltaTo.Repositories
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-            RUser rUser = new RUser(dbUse);
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
             DataSet ds = null;
@@ -182,10 +174,8 @@ namespace TeltaTo.Repositories
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-            RLegalEntity rle = new RLegalEntity(dbUse);
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
-            string A = string.Empty;
 
             if (user.USER_ID != null)
             {
@@ -212,7 +202,6 @@ namespace TeltaTo.Repositories
             //Initialize the Database
             string connectionString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory dbUse = new SqlConnectionFactory(connectionString);
-            RLegalEntity rle = new RLegalEntity(dbUse);
             //Initialize the parameter list
             List<SqlParameter> Parameters = new List<SqlParameter>();
             string userId = string.Empty;

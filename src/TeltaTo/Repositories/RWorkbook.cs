@@ -31,7 +31,6 @@ namespace TeltaTo.Repositories
             #region Local Variables
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RWorkbook repo = new RWorkbook(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             DataSet ds = null;
             List<Workbook> WorkbookList = new List<Workbook>();
@@ -59,7 +58,6 @@ namespace TeltaTo.Repositories
             #region Local Variables
             string connString = ConfigurationManager.ConnectionStrings["conn"].ConnectionString;
             SqlConnectionFactory sqlFactory = new SqlConnectionFactory(connString);
-            RWorkbook repo = new RWorkbook(sqlFactory);
             List<SqlParameter> InputParams = new List<SqlParameter>();
             string workbookId = string.Empty;
 
