@@ -3,13 +3,13 @@ using System.Configuration;
 using MySqlConnector;
 using Xunit;
 
-// The tests share one database, and the attribute jobs read every row: run them one at a time.
+// The tests share one database, and the attribute tests read every row: run them one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace TeltaTo.Tests
 {
     /// <summary>
-    /// Puts in the data that no job writes, with parameterised statements.
+    /// Puts in the data that no repository method writes, with parameterised statements.
     /// </summary>
     internal static class Db
     {
